@@ -37,12 +37,20 @@ public static class Program
                 }
                 continue;
             }
-            if (words[0] == "mission")
-                PressMission((int)Number(words, 1));
-            else if (words[0] == "touch")
-                Touch(Number(words, 1), Number(words, 2));
-            else
-                Press(words);
+            try
+            {
+                if (words[0] == "mission")
+                    PressMission((int)Number(words, 1));
+                else if (words[0] == "touch")
+                    Touch(Number(words, 1), Number(words, 2));
+                else
+                    Press(words);
+            }
+            catch (Exception e)
+            {
+                // As the engine does with a failing button handler: the error is written and play goes on.
+                Console.Error.WriteLine(e.InnerException ?? e);
+            }
             Engine.Frame();
             PrintTexts();
         }

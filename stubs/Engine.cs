@@ -18,7 +18,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float Step = 0.02f;
+        internal const float Step = 0.02f;
         public static Action<string> SceneBuilder;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -360,7 +360,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public readonly string text;
+        readonly string text;
 
         public TextAsset(string text)
         {

@@ -86,7 +86,7 @@ namespace UnityEngine
                 var engineType = type.Assembly == typeof(Object).Assembly;
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & FieldAttributes.NotSerialized) != 0 || !(field.IsPublic || engineType))
+                    if (field.IsDefined(typeof(NonSerializedAttribute)) || !(field.IsPublic || engineType))
                         continue;
                     var value = field.GetValue(from);
                     if (value is Object reference)
