@@ -103,6 +103,7 @@ public class JobTests
         Assert.InRange(Game.ActiveTank.FuelCapacity, 40, 60);
         Assert.Equal(Game.ActiveTank.FuelCapacity / Scenes.FuelCapacity, Game.ActiveTank.powerImage.fillAmount);
         Assert.InRange(int.Parse(game.DistanceText.text), 10, 100);
+        Assert.Equal(game.Rocket.transform.position.y + 1000, Find("StarField").transform.position.y, 3);
         var camera = Find("Main Camera");
         Assert.Equal(game.Rocket.transform.position.y - camera.GetComponent<CameraController>().Offset.y, camera.transform.position.y, 3);
         Assert.Contains("1500 to the target", Game.Messages);
