@@ -185,10 +185,11 @@ public class GameControllerScript : MonoBehaviour
         RocketPanel.transform.Find("RocketEarth/Button/Lock").gameObject.SetActive(false);
         // The Moon rocket unlocks only when no Moon mission is still New or InProgress and Level
         // is at least 8, which the UI shows as level 9 because the display adds 1. The capsule
-        // switch below applies only on the first visit to the Mars mission.
+        // switch below applies only on the first visit to the Mars mission. FreeRun is left
+        // unmarked here, so that the Mars gate below sees its first visit.
         if (!checkMoonPlayedMissions && player.Level >= 8)
         {
-            if (!player.PlayedMissions.Contains(MissionName))
+            if (MissionName != "FreeRun" && !player.PlayedMissions.Contains(MissionName))
             {   
                 if (MissionName == "Mars")
                 {
@@ -965,17 +966,15 @@ public class GameControllerScript : MonoBehaviour
             {
                 rocketEngineAS.clip = rocketController.RocketEngine;
                 rocketEngineAS.loop = true;
-                AudioSource.PlayClipAtPoint(rocketEngineAS.clip, Rocket.transform.position);
                 rocketEngineAS.Play();
             }
 
-        rocketEngineLaunch = Rocket.GetComponent<AudioSource>();
+        rocketEngineLaunch = Rocket.AddComponent<AudioSource>();
         if (player.Effect)
             if (rocketEngineLaunch != null)
             {
                 rocketEngineLaunch.clip = rocketController.RocketLaunchClip;
                 rocketEngineLaunch.loop = false;
-                AudioSource.PlayClipAtPoint(rocketEngineLaunch.clip, Rocket.transform.position);
                 rocketEngineLaunch.Play();
             }
 
@@ -1040,7 +1039,7 @@ public class GameControllerScript : MonoBehaviour
         yield return new WaitForSeconds(3);
 
         infoTextList.Remove(infoBg);
-        Destroy(infoBg);
+        Destroy(infoBg.gameObject);
         Destroy(infoT);
         yield return new WaitForSeconds(1);
     }
@@ -1070,6 +1069,10 @@ public class GameControllerScript : MonoBehaviour
                     yield return new WaitForSeconds(spawnWait);
                 }
             yield return new WaitForSeconds(waveWait);
+            if (IsGameOver)
+            {
+                break;
+            }
         }
 
     }

@@ -64,7 +64,10 @@ public class RocketFuelTankController : MonoBehaviour
         if (IsActive)
         {
 
-            particle.gameObject.SetActive(true);
+            if (particle != null)
+            {
+                particle.gameObject.SetActive(true);
+            }
             rocketRigidBody.AddForce(Vector3.up * 20);
             FuelCapacity-= 0.5f;
             powerImage.fillAmount = FuelCapacity / originalFuelCapacity;
@@ -167,7 +170,6 @@ public class RocketFuelTankController : MonoBehaviour
                     audioSource.clip = rocketController.RocketExplosion;
                     audioSource.transform.parent = null;
                     audioSource.loop = false;
-                    AudioSource.PlayClipAtPoint(audioSource.clip, mainCamera.transform.position);
                     audioSource.Play();                    
                 }
             }
@@ -208,7 +210,7 @@ public class RocketFuelTankController : MonoBehaviour
         }
 
 
-        if (gameControllerScript.IsRocketExploded == true && name.Contains("_RL") == false)
+        if (gameControllerScript.IsRocketExploded == true && name.Contains("_RL") == false && rocketTrail != null)
         {
             GameObject rocketTrailExplosion = Instantiate(rocketTrail, transform.position, Quaternion.identity) as GameObject;
             rocketTrailExplosion.transform.parent = transform;
@@ -226,7 +228,6 @@ public class RocketFuelTankController : MonoBehaviour
                 AudioSource auSource = gameObject.AddComponent<AudioSource>();
                 auSource.clip = rocketController.FuelTankClip;
                 auSource.loop = false;
-                AudioSource.PlayClipAtPoint(auSource.clip, transform.position);
                 auSource.Play();
             }
 

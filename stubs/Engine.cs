@@ -302,10 +302,6 @@ namespace UnityEngine
         public void Stop()
         {
         }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
-        }
     }
 
     public class Animator : Behaviour

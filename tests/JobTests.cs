@@ -112,7 +112,10 @@ public class JobTests
     [Fact]
     public void DroppingATankWithLittleFuelLeftIsPerfectAndTheNextTankBurns()
     {
-        var game = Game.Start();
+        Game.Start();
+        // The next tank carries no flame of its own.
+        Engine.SceneBuilder = scene => { Scenes.Build(scene); Game.Rocket.Stage1Top.transform.Find("RocketPartical").SetParent(null); };
+        var game = Game.Load("MainScene");
         Game.Launch();
         var tank = Game.ActiveTank;
 
@@ -124,6 +127,8 @@ public class JobTests
         Assert.NotNull(tank.GetComponent<Rigidbody>());
         Assert.Equal("Earth_Stage_1_Top(Clone)", Game.Rocket.ActiveRocketFuelTank);
         Assert.True(Game.ActiveTank.IsActive);
+        Engine.Run(1);
+        Assert.True(Game.ActiveTank.FuelCapacity < Scenes.FuelCapacity);
     }
 
     [Fact]
