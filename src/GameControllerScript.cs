@@ -281,14 +281,13 @@ public class GameControllerScript : MonoBehaviour
                 StartCoroutine(ShowMessage(LocalizationText.GetText("CompleteMissions"), Color.white));
             }
 
-            // Despite the variable name, these are the missions that are not yet finished; their
-            // scene objects are found by mission name.
-            var completedMissions = player.MoonMissions
+            // The scene objects of missions not yet finished are found by mission name.
+            var unfinishedMissions = player.MoonMissions
                 .Where(m => m.Status == MissionStatus.New || m.Status == MissionStatus.InProgress)
                 .ToList();
-            foreach (var completedMission in completedMissions)
+            foreach (var unfinishedMission in unfinishedMissions)
             {
-                HideObject(completedMission.Name);
+                HideObject(unfinishedMission.Name);
             }
 
             var showMissions = player.MoonMissions.Where(m => m.Status == MissionStatus.WaitingShow).ToList();
@@ -311,12 +310,12 @@ public class GameControllerScript : MonoBehaviour
                 StartCoroutine(ShowMessage(LocalizationText.GetText("CompleteMissions"), Color.white));
             }
 
-            var completedMissions = player.MarsMissions
+            var unfinishedMissions = player.MarsMissions
                 .Where(m => m.Status == MissionStatus.New || m.Status == MissionStatus.InProgress)
                 .ToList();
-            foreach (var completedMission in completedMissions)
+            foreach (var unfinishedMission in unfinishedMissions)
             {
-                HideObject(completedMission.Name);
+                HideObject(unfinishedMission.Name);
             }
 
             var showMissions = player.MarsMissions.Where(m => m.Status == MissionStatus.WaitingShow).ToList();
@@ -375,8 +374,8 @@ public class GameControllerScript : MonoBehaviour
                     // Integer division comes first. For example, distance 1234 at Level 2 gives
                     // 1234/10 = 123, then 123*3 = 369, then 369*0.7 = 258.3, which truncates to
                     // 258 coins.
-                    var levelBonusCoint = (int) (distance/10*(player.Level+1)*0.7f);
-                    LevelStatsText.text = string.Format(LocalizationText.GetText("LevelDistanceBonus"), levelBonusCoint);
+                    var levelBonusCoin = (int) (distance/10*(player.Level+1)*0.7f);
+                    LevelStatsText.text = string.Format(LocalizationText.GetText("LevelDistanceBonus"), levelBonusCoin);
                     LevelStatsText.text += $"\n";
                     LevelStatsText.text += string.Format(LocalizationText.GetText("LevelTankDropBonus"), CoinCollectedByTankDrop);
                     LevelStatsText.text += $"\n";
@@ -425,7 +424,7 @@ public class GameControllerScript : MonoBehaviour
                         StartCoroutine(Rotate(rocketCapsuleGO.transform, Vector3.right, 90, 1f));
                     }
                     
-                    CoinCollected += levelBonusCoint;
+                    CoinCollected += levelBonusCoin;
 
                     // Adds one coin at a time. The net effect is TotalCoin += CoinCollected, and a
                     // total of zero or below leaves the count unchanged.
@@ -627,7 +626,7 @@ public class GameControllerScript : MonoBehaviour
         }
     }
 
-    #region Player Manipularion
+    #region Player Manipulation
     /// <summary>
     /// A missing or unreadable save gives a fresh player from NewPlayer. That new player is not
     /// stored until the next SavePlayer call.
@@ -840,7 +839,7 @@ public class GameControllerScript : MonoBehaviour
 
     #endregion
 
-    #region Ad Manupulation
+    #region Ad Manipulation
     public void ShowStandardVideoAd()
     {
         ShowVideoAd(null, "rewardedVideo");
@@ -1306,8 +1305,8 @@ public class GameControllerScript : MonoBehaviour
 
             // The "new" tag is shown once. The flag is set after the item is built and saved at
             // the end.
-            var seenedText = mission.IsPlayerSeen ? string.Empty : LocalizationText.GetText("NewMission");
-            go.transform.Find("MissionText").GetComponent<Text>().text = $"{LocalizationText.GetText(mission.Name)} {string.Format(LocalizationText.GetText("BonusCoinValue"), mission.BonusCoinValue)} {seenedText}";
+            var newMissionText = mission.IsPlayerSeen ? string.Empty : LocalizationText.GetText("NewMission");
+            go.transform.Find("MissionText").GetComponent<Text>().text = $"{LocalizationText.GetText(mission.Name)} {string.Format(LocalizationText.GetText("BonusCoinValue"), mission.BonusCoinValue)} {newMissionText}";
             go.transform.Find("MissionText").GetComponent<Text>().color = Color.green;
 
             // price
@@ -1360,14 +1359,14 @@ public class GameControllerScript : MonoBehaviour
         SavePlayer(player);
     }
     /// <summary>
-    /// Turns by angel degrees about axis over duration seconds. The last step snaps to the target,
+    /// Turns by angle degrees about axis over duration seconds. The last step snaps to the target,
     /// and only then is the fly-to-planet phase in Update allowed.
     /// </summary>
-    IEnumerator Rotate(Transform transform, Vector3 axis, float angel, float duration)
+    IEnumerator Rotate(Transform transform, Vector3 axis, float angle, float duration)
     {
         Quaternion from = transform.transform.rotation;
         Quaternion to = transform.rotation;
-        to *= Quaternion.Euler(axis * angel);
+        to *= Quaternion.Euler(axis * angle);
         float elapsed = 0.0f;
         while (elapsed < duration)
         {
@@ -1498,8 +1497,8 @@ public class GameControllerScript : MonoBehaviour
             SavePlayer(player);
             // Preview of the next day's bonus. Streaks below 5 show one more day; from 5 on the
             // same amount is shown.
-            var nextLevelCoin = (playDayCountTemp < 5 ? playDayCountTemp + 1 : playDayCountTemp) * dailyBonusCoin;
-            BonusVideoPanel.transform.Find("Text").GetComponent<Text>().text =  string.Format(LocalizationText.GetText("BonusVideoCoinInfoText"), CoinCollected, nextLevelCoin);
+            var nextDayBonusCoin = (playDayCountTemp < 5 ? playDayCountTemp + 1 : playDayCountTemp) * dailyBonusCoin;
+            BonusVideoPanel.transform.Find("Text").GetComponent<Text>().text =  string.Format(LocalizationText.GetText("BonusVideoCoinInfoText"), CoinCollected, nextDayBonusCoin);
             TotalCoinText.text = player.TotalCoin.ToString();
         }
     }
