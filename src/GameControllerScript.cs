@@ -177,9 +177,7 @@ public class GameControllerScript : MonoBehaviour
         var selectText = RocketPanel.transform.Find("RocketEarth/Button").transform.Find("Text").GetComponent<Text>();
         var selectTextValue = LocalizationText.GetText("Select");
         RocketPanel.transform.Find("Rocket1/Button").transform.Find("Text").GetComponent<Text>().text = selectTextValue;
-        selectTextValue = selectTextValue;
         RocketPanel.transform.Find("RocketMars/Button").transform.Find("Text").GetComponent<Text>().text = selectTextValue;
-        selectTextValue = selectTextValue;
         RocketPanel.transform.Find("RocketMoon/Button").transform.Find("Text").GetComponent<Text>().text = selectTextValue;
         selectText.text = selectTextValue;
         RocketPanel.transform.Find("RocketEarth/Button/Lock").gameObject.SetActive(false);
@@ -277,7 +275,7 @@ public class GameControllerScript : MonoBehaviour
 
             if (checkMarsMission)
             {
-                ((RectTransform)TapToStartText.transform.parent).gameObject.SetActive(false);
+                TapToStartText.transform.parent.gameObject.SetActive(false);
                 StartCoroutine(ShowMessage(LocalizationText.GetText("CompleteMissions"), Color.white));
             }
 
@@ -306,7 +304,7 @@ public class GameControllerScript : MonoBehaviour
 
             if (checkMarsMission)
             {
-                ((RectTransform)TapToStartText.transform.parent).gameObject.SetActive(false);
+                TapToStartText.transform.parent.gameObject.SetActive(false);
                 StartCoroutine(ShowMessage(LocalizationText.GetText("CompleteMissions"), Color.white));
             }
 
@@ -633,9 +631,8 @@ public class GameControllerScript : MonoBehaviour
     /// </summary>
     public Player GetPlayer()
     {
-        Player player = null;
         var playerJson = PlayerPrefs.GetString(Constances.UserPrefabs.Player);
-        player = Helper.JsonToObject<Player>(playerJson);
+        var player = Helper.JsonToObject<Player>(playerJson);
         return player ?? NewPlayer();
     }
 
@@ -954,7 +951,7 @@ public class GameControllerScript : MonoBehaviour
         // The countdown runs on the timer field, which is not reset here. It starts from 4 only
         // because a new scene load creates a new controller.
         CoinCollected = 0;
-        ((RectTransform)TapToStartText.transform.parent).gameObject.SetActive(true);
+        TapToStartText.transform.parent.gameObject.SetActive(true);
         CounterBackground.gameObject.SetActive(true);
         isGameStartRoutine = true;
         Instantiate(rocketController.SmokeParticle);
@@ -1137,7 +1134,7 @@ public class GameControllerScript : MonoBehaviour
 
     IEnumerator ShowMissionPanel()
     {
-        ((RectTransform)TapToStartText.transform.parent).gameObject.SetActive(false);
+        TapToStartText.transform.parent.gameObject.SetActive(false);
         MissionPanel.SetActive(true);
         // The panel starts 2000 above its resting place and the button 2000 below, and both slide
         // in until the panel is at 200 or lower.
@@ -1364,7 +1361,7 @@ public class GameControllerScript : MonoBehaviour
     /// </summary>
     IEnumerator Rotate(Transform transform, Vector3 axis, float angle, float duration)
     {
-        Quaternion from = transform.transform.rotation;
+        Quaternion from = transform.rotation;
         Quaternion to = transform.rotation;
         to *= Quaternion.Euler(axis * angle);
         float elapsed = 0.0f;
@@ -1497,7 +1494,7 @@ public class GameControllerScript : MonoBehaviour
             SavePlayer(player);
             // Preview of the next day's bonus. Streaks below 5 show one more day; from 5 on the
             // same amount is shown.
-            var nextDayBonusCoin = (playDayCountTemp < 5 ? playDayCountTemp + 1 : playDayCountTemp) * dailyBonusCoin;
+            var nextDayBonusCoin = (playDayCountTemp < Constances.Settings.MaxPlayDayCount ? playDayCountTemp + 1 : playDayCountTemp) * dailyBonusCoin;
             BonusVideoPanel.transform.Find("Text").GetComponent<Text>().text =  string.Format(LocalizationText.GetText("BonusVideoCoinInfoText"), CoinCollected, nextDayBonusCoin);
             TotalCoinText.text = player.TotalCoin.ToString();
         }
@@ -1551,7 +1548,7 @@ public class GameControllerScript : MonoBehaviour
     /// </summary>
     private Player NewPlayer()
     {
-        var playerT = new Player()
+        return new Player()
         {
             TotalCoin = 5000,
             LifeTotalCoin = 5000,
@@ -1631,7 +1628,6 @@ public class GameControllerScript : MonoBehaviour
             PlayedMissions = string.Empty,
             Level = 0
         };
-        return playerT;
     }
 
     #endregion

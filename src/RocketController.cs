@@ -81,7 +81,7 @@ public class RocketController : MonoBehaviour
         rigidBody = GetComponent<Rigidbody>();
         gameControllerScript = GameObject.Find("GameControllerScripts").GetComponent<GameControllerScript>();
         player = gameControllerScript.GetPlayer();
-        starField = GameObject.Find("StarField").gameObject;
+        starField = GameObject.Find("StarField");
         if (gameControllerScript.MissionName == "Moon")
         {
             starField.transform.position = transform.position + new Vector3(0, 3900, 1600);
@@ -242,11 +242,9 @@ public class RocketController : MonoBehaviour
     {
         if (touchPad.isUsingTouchPad)
         {
-            Vector3 acceleration;
-            acceleration = new Vector3();
             // The shift is the touch direction's x times 0.2 on each physics step. A full-right
             // input moves the rocket 0.2 per step.
-            acceleration = new Vector3(touchPad.GetDirection().x, 0, 0) * speed;
+            var acceleration = new Vector3(touchPad.GetDirection().x, 0, 0) * speed;
             rigidBody.position += acceleration;
             // The star field is kept centred at x 0, so it does not drift sideways with the
             // rocket.

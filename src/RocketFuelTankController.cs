@@ -126,8 +126,7 @@ public class RocketFuelTankController : MonoBehaviour
             rigidBody.angularVelocity = Random.insideUnitSphere * 0.7f;
         }
 
-        RocketFuelTankController tankControllerPrevious = GetComponent<RocketFuelTankController>();
-        string obrjectName = tankControllerPrevious.NextFuelTank + "(Clone)";
+        string obrjectName = NextFuelTank + "(Clone)";
         GameObject newFuelTank = GameObject.Find("Rocket/" + obrjectName);
         GameObject partical = GameObject.Find("Rocket/RocketPartical");
         GameObject rocketTrail = GameObject.Find("Rocket/RocketTrail");
@@ -152,7 +151,7 @@ public class RocketFuelTankController : MonoBehaviour
             if (gameControllerScript.IsRocketExploded)
             {
                 capsule.transform.parent = null;
-                Rigidbody rigidBodyLeft = capsule.gameObject.AddComponent<Rigidbody>();
+                Rigidbody rigidBodyLeft = capsule.AddComponent<Rigidbody>();
                 rigidBodyLeft.velocity = rocketRigidBody.velocity * 0.8f;
 
                 StartCoroutine(gameControllerScript.ShowMessage(LocalizationText.GetText("HoustonWeHaveAProblem"), Color.white));
@@ -212,7 +211,7 @@ public class RocketFuelTankController : MonoBehaviour
 
         if (gameControllerScript.IsRocketExploded == true && name.Contains("_RL") == false && rocketTrail != null)
         {
-            GameObject rocketTrailExplosion = Instantiate(rocketTrail, transform.position, Quaternion.identity) as GameObject;
+            GameObject rocketTrailExplosion = Instantiate(rocketTrail, transform.position, Quaternion.identity);
             rocketTrailExplosion.transform.parent = transform;
         }
 
@@ -272,18 +271,17 @@ public class RocketFuelTankController : MonoBehaviour
                 cameraController.Offset += totalOffsetSeparated;
             }            
 
-            // tankControllerPrevious is this same component, so this is this tank's height. The
-            // flame moves up by the full height, the trail by half.
-            if (tankControllerPrevious.Height > 0)
+            // The flame moves up by this tank's full height, the trail by half.
+            if (Height > 0)
             {
                 if (partical != null)
                 {
-                    partical.transform.position = new Vector3(partical.transform.position.x, partical.transform.position.y + tankControllerPrevious.Height, partical.transform.position.z);
+                    partical.transform.position = new Vector3(partical.transform.position.x, partical.transform.position.y + Height, partical.transform.position.z);
                 }
 
                 if (rocketTrail != null)
                 {
-                    rocketTrail.transform.position = new Vector3(rocketTrail.transform.position.x, rocketTrail.transform.position.y + (tankControllerPrevious.Height / 2), rocketTrail.transform.position.z);
+                    rocketTrail.transform.position = new Vector3(rocketTrail.transform.position.x, rocketTrail.transform.position.y + (Height / 2), rocketTrail.transform.position.z);
                 }
             }            
         }
