@@ -267,12 +267,12 @@ public class RocketController : MonoBehaviour
         int random = -1;
         var time = 0;
         var baseItem = Instantiate(this.Stage1Base, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight = baseItem.GetComponent<RocketFuelTankController>();
+        var baseFuelTank = baseItem.GetComponent<RocketFuelTankController>();
         baseItem.transform.parent = this.gameObject.transform;
         // The base sits 1 unit up. The stack then starts at Height + 0.5 above the origin.
         baseItem.transform.position = new Vector3(0,(offset + 1),0);
         this.ActiveRocketFuelTank = baseItem.name;
-        offset += (fuelTankHeight.Height + 0.5f);
+        offset += (baseFuelTank.Height + 0.5f);
         var numberOfStage1 = 0;
         time += 10;
         if(level >0  && level< 3)
@@ -329,12 +329,12 @@ public class RocketController : MonoBehaviour
         offset += 1.15f;
         // The base is linked to the first stage 1 item, or straight to the top when no items were
         // built.
-        fuelTankHeight.NextFuelTank = nextItem;
+        baseFuelTank.NextFuelTank = nextItem;
         var stage1Top = Instantiate(Stage1Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight1 = stage1Top.GetComponent<RocketFuelTankController>();
+        var stage1TopFuelTank = stage1Top.GetComponent<RocketFuelTankController>();
         stage1Top.transform.parent = this.gameObject.transform;
         stage1Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight1.Height / 2);
+        offset += (stage1TopFuelTank.Height / 2);
         time += 10;
         numberOfStage1 = 0;
         if (level > 1 && level < 4)
@@ -378,12 +378,12 @@ public class RocketController : MonoBehaviour
             }
         }
 
-        fuelTankHeight1.NextFuelTank = nextItem;
+        stage1TopFuelTank.NextFuelTank = nextItem;
         var stage2Top = Instantiate(Stage2Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight2 = stage2Top.GetComponent<RocketFuelTankController>();
+        var stage2TopFuelTank = stage2Top.GetComponent<RocketFuelTankController>();
         stage2Top.transform.parent = this.gameObject.transform;
         stage2Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight2.Height / 2);
+        offset += (stage2TopFuelTank.Height / 2);
         time += 10;
         
         // The integer division gives 7, not 7.5, so the capsule centre is raised by 7.
@@ -415,11 +415,11 @@ public class RocketController : MonoBehaviour
         int random = -1;
         var time = 0;
         var baseItem = Instantiate(this.MoonStage1Base, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight = baseItem.GetComponent<RocketFuelTankController>();
+        var baseFuelTank = baseItem.GetComponent<RocketFuelTankController>();
         baseItem.transform.parent = this.gameObject.transform;
         baseItem.transform.position = new Vector3(0, (offset + 1), 0);
         this.ActiveRocketFuelTank = baseItem.name;
-        offset += (fuelTankHeight.Height + 0.5f);
+        offset += (baseFuelTank.Height + 0.5f);
         var numberOfStage1 = 0;
         time += 10;
         if (level > 0 && level < 3)
@@ -482,12 +482,12 @@ public class RocketController : MonoBehaviour
         }
 
         // Without an "_RL" item, the base links straight to the stage 1 top, past any items.
-        fuelTankHeight.NextFuelTank = nextItem;
+        baseFuelTank.NextFuelTank = nextItem;
         var stage1Top = Instantiate(MoonStage1Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight1 = stage1Top.GetComponent<RocketFuelTankController>();
+        var stage1TopFuelTank = stage1Top.GetComponent<RocketFuelTankController>();
         stage1Top.transform.parent = this.gameObject.transform;
         stage1Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight1.Height / 2);
+        offset += (stage1TopFuelTank.Height / 2);
         time += 10;
         numberOfStage1 = 0;
         if (level > 1 && level < 4)
@@ -527,12 +527,12 @@ public class RocketController : MonoBehaviour
             }
         }
 
-        fuelTankHeight1.NextFuelTank = nextItem;
+        stage1TopFuelTank.NextFuelTank = nextItem;
         var stage2Top = Instantiate(MoonStage2Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight2 = stage2Top.GetComponent<RocketFuelTankController>();
+        var stage2TopFuelTank = stage2Top.GetComponent<RocketFuelTankController>();
         stage2Top.transform.parent = this.gameObject.transform;
         stage2Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight2.Height / 2);
+        offset += (stage2TopFuelTank.Height / 2);
         time += 10;
 
         //capsule
@@ -560,11 +560,11 @@ public class RocketController : MonoBehaviour
         int random = -1;
         var time = 0;
         var baseItem = Instantiate(this.MarsStage1Base, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight = baseItem.GetComponent<RocketFuelTankController>();
+        var baseFuelTank = baseItem.GetComponent<RocketFuelTankController>();
         baseItem.transform.parent = this.gameObject.transform;
         baseItem.transform.position = new Vector3(0, (offset + 1), 0);
         this.ActiveRocketFuelTank = baseItem.name;
-        offset += (fuelTankHeight.Height + 0.5f);
+        offset += (baseFuelTank.Height + 0.5f);
         var numberOfStage1 = 0;
         time += 10;
         if (level > 0 && level < 3)
@@ -631,12 +631,12 @@ public class RocketController : MonoBehaviour
         }
 
         // The base links to the top unless an "_RL" item changed nextItem.
-        fuelTankHeight.NextFuelTank = nextItem;
+        baseFuelTank.NextFuelTank = nextItem;
         var stage1Top = Instantiate(MarsStage1Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight1 = stage1Top.GetComponent<RocketFuelTankController>();
+        var stage1TopFuelTank = stage1Top.GetComponent<RocketFuelTankController>();
         stage1Top.transform.parent = this.gameObject.transform;
         stage1Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight1.Height / 2);
+        offset += (stage1TopFuelTank.Height / 2);
         time += 10;
         numberOfStage1 = 0;
         if (level > 1 && level < 4)
@@ -676,12 +676,12 @@ public class RocketController : MonoBehaviour
             }
         }
 
-        fuelTankHeight1.NextFuelTank = nextItem;
+        stage1TopFuelTank.NextFuelTank = nextItem;
         var stage2Top = Instantiate(MarsStage2Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight2 = stage2Top.GetComponent<RocketFuelTankController>();
+        var stage2TopFuelTank = stage2Top.GetComponent<RocketFuelTankController>();
         stage2Top.transform.parent = this.gameObject.transform;
         stage2Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight2.Height / 2);
+        offset += (stage2TopFuelTank.Height / 2);
         time += 10;
 
         //capsule
@@ -709,11 +709,11 @@ public class RocketController : MonoBehaviour
         int random = -1;
         var time = 0;
         var baseItem = Instantiate(this.Rocket1Stage1Base, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight = baseItem.GetComponent<RocketFuelTankController>();
+        var baseFuelTank = baseItem.GetComponent<RocketFuelTankController>();
         baseItem.transform.parent = this.gameObject.transform;
         baseItem.transform.position = new Vector3(0, (offset + 1), 0);
         this.ActiveRocketFuelTank = baseItem.name;
-        offset += (fuelTankHeight.Height + 0.5f);
+        offset += (baseFuelTank.Height + 0.5f);
         var numberOfStage1 = 0;
         time += 10;
         if (level > 0 && level < 3)
@@ -778,12 +778,12 @@ public class RocketController : MonoBehaviour
             }
         }
 
-        fuelTankHeight.NextFuelTank = nextItem;
+        baseFuelTank.NextFuelTank = nextItem;
         var stage1Top = Instantiate(Rocket1Stage1Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight1 = stage1Top.GetComponent<RocketFuelTankController>();
+        var stage1TopFuelTank = stage1Top.GetComponent<RocketFuelTankController>();
         stage1Top.transform.parent = this.gameObject.transform;
         stage1Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight1.Height / 2);
+        offset += (stage1TopFuelTank.Height / 2);
         time += 10;
         numberOfStage1 = 0;
         if (level > 1 && level < 4)
@@ -823,12 +823,12 @@ public class RocketController : MonoBehaviour
             }
         }
 
-        fuelTankHeight1.NextFuelTank = nextItem;
+        stage1TopFuelTank.NextFuelTank = nextItem;
         var stage2Top = Instantiate(Rocket1Stage2Top, new Vector3(0, 0, 0), Quaternion.identity);
-        var fuelTankHeight2 = stage2Top.GetComponent<RocketFuelTankController>();
+        var stage2TopFuelTank = stage2Top.GetComponent<RocketFuelTankController>();
         stage2Top.transform.parent = this.gameObject.transform;
         stage2Top.transform.position = new Vector3(0, (offset), 0);
-        offset += (fuelTankHeight2.Height / 2);
+        offset += (stage2TopFuelTank.Height / 2);
         time += 10;
 
         //capsule

@@ -126,8 +126,8 @@ public class RocketFuelTankController : MonoBehaviour
             rigidBody.angularVelocity = Random.insideUnitSphere * 0.7f;
         }
 
-        string obrjectName = NextFuelTank + "(Clone)";
-        GameObject newFuelTank = GameObject.Find("Rocket/" + obrjectName);
+        string objectName = NextFuelTank + "(Clone)";
+        GameObject newFuelTank = GameObject.Find("Rocket/" + objectName);
         GameObject partical = GameObject.Find("Rocket/RocketPartical");
         GameObject rocketTrail = GameObject.Find("Rocket/RocketTrail");
         // Stays zero when no next tank exists. The camera shift below then adds no vertical
@@ -151,8 +151,8 @@ public class RocketFuelTankController : MonoBehaviour
             if (gameControllerScript.IsRocketExploded)
             {
                 capsule.transform.parent = null;
-                Rigidbody rigidBodyLeft = capsule.AddComponent<Rigidbody>();
-                rigidBodyLeft.velocity = rocketRigidBody.velocity * 0.8f;
+                Rigidbody rigidBodyCapsule = capsule.AddComponent<Rigidbody>();
+                rigidBodyCapsule.velocity = rocketRigidBody.velocity * 0.8f;
 
                 StartCoroutine(gameControllerScript.ShowMessage(LocalizationText.GetText("HoustonWeHaveAProblem"), Color.white));
 
@@ -183,14 +183,14 @@ public class RocketFuelTankController : MonoBehaviour
 
                 StartCoroutine(gameControllerScript.ShowMessage(LocalizationText.GetText("FreeControl"), Color.white));
 
-                Transform lefPart = capsule.transform.Find("Capsule/CapsuleLeft");
+                Transform leftPart = capsule.transform.Find("Capsule/CapsuleLeft");
                 Transform rightPart = capsule.transform.Find("Capsule/CapsuleRight");
-                lefPart.parent = rightPart.parent = null;
+                leftPart.parent = rightPart.parent = null;
                 rightPart.gameObject.AddComponent<Rigidbody>();
-                lefPart.gameObject.AddComponent<Rigidbody>();
-                lefPart.gameObject.GetComponent<Rigidbody>().velocity = rocketRigidBody.velocity * 0.99f;
+                leftPart.gameObject.AddComponent<Rigidbody>();
+                leftPart.gameObject.GetComponent<Rigidbody>().velocity = rocketRigidBody.velocity * 0.99f;
                 rightPart.gameObject.GetComponent<Rigidbody>().velocity = rocketRigidBody.velocity * 0.99f;
-                lefPart.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.left * 200f);
+                leftPart.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.left * 200f);
                 rightPart.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.right * 200f);
 
                 Transform rocketPartical = capsule.transform.Find("RocketPartical");
